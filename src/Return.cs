@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class Return : MonoBehaviour {
+
+	GameObject[] game;
+	bool switch_g=true;
+	Transform[] gameT;
+	void Start () {
+		int a = 0;
+		// Holds at most ten children; more would overflow the array.
+		game = new GameObject[10];
+		foreach (Transform xx in transform)
+		{
+			game[a] = xx.gameObject;
+			a++;
+		}
+	}
+	void Update () {
+		switch_g = true;
+		// switch_g stays true only if every child is inactive.
+		for (int i = 0; i < game.Length; i++)
+		{
+			if (!game[i].activeInHierarchy && switch_g)
+			{
+				switch_g = true;
+			}
+			else 
+			{
+				switch_g = false;
+			}
+		}
+		if (switch_g)
+		{
+			// Hides the parent of the second child, so at least two children are needed.
+			game[1].transform.parent.gameObject.SetActive(false);
+		}
+	}
+}
