@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,18 @@ static class Game
     }
 
     public static GameObject Find(string name) => GameObject.Find(name);
+
+    /// <summary>The scene's first component of that type.</summary>
+    public static T Get<T>() => Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
+
+    /// <summary>The game with the given spawners off, no enemies, score 0 and speed 0.2.</summary>
+    public static void Quiet(params Behaviour[] off)
+    {
+        foreach (var spawner in off) spawner.enabled = false;
+        foreach (var enemy in YieldEnemy.instance.pools.Values.SelectMany(p => p)) enemy.SetActive(false);
+        Life.instance.scoreValue = 0;
+        Ejector.ejector.speed = 0.2f;
+    }
 
     public static string Tap(string name)
     {
