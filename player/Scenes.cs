@@ -162,15 +162,15 @@ public static class Scenes
         Pool(group, 8);
         var boss = Box(Make("Boss", active: false, tag: "Boss"), 6, 16, 4);
         boss.transform.localRotation = Quaternion.Euler(25, 0, 0);
-        Body(boss, 1000);
+        Body(boss, 50);
         Add<Boss_move>(boss);
         Pool(boss, 2);
         var rotBoss = Box(Make("RotBoss", active: false, tag: "Rot"), 10, 10, 10);
         Body(rotBoss, 1000);
-        Add<RotBoss>(rotBoss);
         var drift = Add<WidthMove>(rotBoss);
         drift.trans = "Move";
         drift.speed = 2;
+        Add<RotBoss>(rotBoss);
         Pool(rotBoss, 2);
         var assassin = Box(Make("Assassin", active: false), 2, 2, 2);
         Body(assassin);

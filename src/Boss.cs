@@ -40,12 +40,12 @@ public class Boss : MonoBehaviour {
 		// then cut by 5 unless it is 5, e.g. 12 becomes 7. Del sets it back to 50.
 		if(Time.time>=time)
 		{
-			time=Time.time+speed;
             if (speed<= 5)
             {
                 speed = Random.Range(5, 20);
             }
             speed -= speed > 5 ? 5 : 0;
+			time=Time.time+speed;
             GameObject boss=YieldEnemy.instance.Getobj("Boss");
 			if(boss!=null)
 			{
