@@ -32,13 +32,13 @@ public class Assassin : MonoBehaviour {
 					GameObject boom=YieldEnemy.instance.Getobj("Boom");
 					if(boom!=null)
 					{
-						boom.transform.position=transform.position;
-						boom.transform.rotation=transform.rotation;
+						boom.transform.position=currentGame.transform.position;
+						boom.transform.rotation=currentGame.transform.rotation;
 						boom.SetActive(true);
 					}
 					// Speed is restored before deactivation so the pooled object starts at normal
 					// speed when reused.
-					GetComponent<WidthMove>().speed=20;
+					currentGame.GetComponent<WidthMove>().speed=20;
 					currentGame.SetActive(false);
 				}
 			}

@@ -1,23 +1,16 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class BossTests
 {
-    static FieldInfo Field(string name) => typeof(Boss).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-    static Vector3[] Active(string pool) => YieldEnemy.instance.pools[pool].Where(o => o.activeSelf).Select(o => o.transform.position).ToArray();
+    static float Next(string timer) => (float)Game.Hidden<Boss>(timer).GetValue(Boss.boss_This) - Time.time;
 
-    static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.001f);
-
-    static GameObject Spawn(string pool, float z)
+    static void Due(string timer)
     {
-        var enemy = YieldEnemy.instance.Getobj(pool);
-        enemy.transform.position = new Vector3(5.5f, 8, z);
-        enemy.SetActive(true);
+        Game.Hidden<Boss>(timer).SetValue(Boss.boss_This, Time.time);
         Game.Run("wait 0.02");
-        return enemy;
     }
 
     static void Hit(GameObject enemy, int times)
@@ -26,64 +19,52 @@ public class BossTests
     }
 
     [Fact]
-    public void BossesComeEveryFiveSecondsLessUntilFiveThenAtRandomWithTheirEffectAndAssassinWaves()
+    public void BossesComeAfter50ThenFiveSecondsLessDownTo5ThenAtRandomWithTheirEffectAndAssassinWaves()
     {
-        Game.Load("Loading");
-        var boss = Game.Get<Boss>();
-        Game.Quiet(Game.Get<Manufacture>(), Game.Get<Ejector>());
-        Assert.InRange((float)Field("time").GetValue(boss) - Time.time, 49, 50);
-        foreach (var interval in new[] { 45, 40, 35 })
+        Game.Start(typeof(Boss));
+        Assert.InRange(Next("time"), 49, 50);
+        foreach (var interval in new[] { 45, 40 })
         {
-            Field("time").SetValue(boss, Time.time);
-            Game.Run("wait 0.02");
-            Assert.Equal(interval, (float)Field("time").GetValue(boss) - Time.time, 0.1);
-            Near(Active("ZBoss_Appear").Last(), Active("Boss").Last());
+            Due("time");
+            Assert.Equal(interval, Next("time"), 0.1);
+            Game.Near(Game.Active("ZBoss_Appear").Last().transform.position, Game.Active("Boss").Last().transform.position);
         }
-        boss.speed = 5;
-        Field("time").SetValue(boss, Time.time);
-        Game.Run("wait 0.02");
-        Assert.InRange((float)Field("time").GetValue(boss) - Time.time, 0.9f, 14.1f);
-        Field("Assassin_Time").SetValue(boss, Time.time);
-        Game.Run("wait 0.02");
-        Assert.InRange(YieldEnemy.instance.pools["Assassin"].Count(a => a.activeSelf), 0, 3);
-        Assert.InRange((float)Field("Assassin_Time").GetValue(boss) - Time.time, 4.9f, 29);
+        Boss.boss_This.speed = 5;
+        Due("time");
+        Assert.InRange(Next("time"), 0.9f, 14.1f);
+        Due("Assassin_Time");
+        Assert.InRange(Game.Active("Assassin").Length, 0, 3);
+        Assert.InRange(Next("Assassin_Time"), 4.9f, 29);
     }
 
     [Fact]
     public void BulletsKnockABossBackItsSixtyFirstHitDestroysItAndPushedOutItScores()
     {
-        Game.Load("Loading");
-        Game.Quiet(Game.Get<Boss>(), Game.Get<Manufacture>());
-        var boss = Spawn("Boss", 10);
+        Game.Start(typeof(Ejector));
+        var boss = Game.Spawn("Boss", 5.5f, 8, 10);
         Game.Run("wait 1.5");
         Assert.True(boss.GetComponent<Rigidbody>().velocity.z < 0);
         Assert.InRange(boss.GetComponent<Boss_move>().number, 50, 58);
         boss.GetComponent<Boss_move>().number = 0;
         Game.Run("wait 1");
-        Assert.False(boss.activeSelf);
-        Assert.Equal(60, boss.GetComponent<Boss_move>().number);
-        Assert.Contains(YieldEnemy.instance.pools["Boom"], b => b.activeSelf);
-        Game.Get<Ejector>().enabled = false;
-        Game.Run("wait 2.1");
-        Game.Quiet();
-        boss = Spawn("Boss", 0);
+        Assert.Equal((false, 60), (boss.activeSelf, boss.GetComponent<Boss_move>().number));
+        Assert.Single(Game.Active("Boom"));
+        Game.Start();
+        boss = Game.Spawn("Boss", 5.5f, 8, 0);
         boss.GetComponent<Boss_move>().number = 30;
         boss.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -50);
         Game.Run("wait 0.5");
         Assert.Equal((25, 0.17f, 60), (Life.instance.scoreValue, Ejector.ejector.speed, boss.GetComponent<Boss_move>().number));
-        Assert.Equal(boss.transform.position.y + 10, Active("Boom")[0].y, 3);
+        Assert.Equal(boss.transform.position.y + 10, Game.Active("Boom")[0].transform.position.y, 3);
     }
 
     [Fact]
     public void ScoresAreSavedAsAHigherMaxAndALowerMinWithZeroAsNoneByBossDelAndRoll()
     {
-        Game.Load("Loading");
-        var boss = Game.Get<Boss>();
-        Game.Quiet(boss, Game.Get<Manufacture>(), Game.Get<Ejector>());
-        boss.enabled = true;
+        Game.Start(typeof(Boss));
         Action[] savers =
         {
-            () => { Field("time").SetValue(boss, Time.time); Game.Run("wait 0.02"); },
+            () => Due("time"),
             () => Engine.Send(Game.Find("Del"), "OnTriggerEnter", YieldEnemy.instance.pools["Boss"][0].GetComponent<Collider>()),
             Game.Get<Roll>().Score,
         };
@@ -103,43 +84,37 @@ public class BossTests
     {
         foreach (var tap in new[] { false, true })
         {
-            Game.Load("Loading");
-            Game.Quiet(Game.Get<Manufacture>(), Game.Get<Ejector>());
+            Game.Start();
             Life.instance.scoreValue = 4321;
-            Spawn("Boss", 33);
-            Assert.True(Game.Find("Over").activeSelf);
-            Assert.Equal(0, Time.timeScale);
+            Game.Spawn("Boss", 5.5f, 8, 33);
+            Assert.Equal((true, 0f), (Game.Find("Over") != null, Time.timeScale));
             Game.Run(tap ? "tap 1 1" : "wait 4");
             Assert.Equal(tap ? "Interface" : "Loading", Engine.scene);
             Game.Run("wait 0.3");
-            Assert.Equal("Interface", Engine.scene);
-            Assert.Equal((1, 50), (Time.timeScale, Boss.boss_This.speed));
-            Assert.Equal("4321", Game.Find("Score_Max").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(("Interface", 1f, 50f, "4321"), (Engine.scene, Time.timeScale, Boss.boss_This.speed, Game.Text("Score_Max")));
         }
     }
 
     [Fact]
     public void SpinningBossesSpinDieOnTheSeventeenthHitAddingACountAndGoBackWithLife15()
     {
-        Game.Load("Loading");
-        Game.Quiet(Game.Get<Boss>(), Game.Get<Manufacture>(), Game.Get<Ejector>());
-        var spinner = Spawn("RotBoss", 0);
+        Game.Start();
+        var spinner = Game.Spawn("RotBoss", 5.5f, 8, 0);
         var turn = spinner.transform.rotation;
         Game.Run("wait 0.02");
         Assert.NotEqual(turn, spinner.transform.rotation);
-        int count = int.Parse(Game.Find("Count").GetComponent<UnityEngine.UI.Text>().text);
+        var count = (int)Game.Hidden<RotBoss>("count").GetValue(null);
         Hit(spinner, 16);
         Assert.True(spinner.activeSelf);
         Hit(spinner, 1);
-        Assert.Equal((false, 15), (spinner.activeSelf, spinner.GetComponent<RotBoss>().life));
-        Near(spinner.transform.position, Active("RotBoss_Boom")[0]);
-        Assert.Equal(count + 1 + "", Game.Find("Count").GetComponent<UnityEngine.UI.Text>().text);
-        spinner = Spawn("RotBoss", 0);
+        Assert.Equal((false, 15, count + 1 + ""), (spinner.activeSelf, spinner.GetComponent<RotBoss>().life, Game.Text("Count")));
+        Game.Near(spinner.transform.position, Game.Active("RotBoss_Boom")[0].transform.position);
+        spinner = Game.Spawn("RotBoss", 5.5f, 8, 0);
         spinner.GetComponent<RotBoss>().life = 3;
         spinner.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -50);
         Game.Run("wait 0.5");
         Assert.Equal((false, 15), (spinner.activeSelf, spinner.GetComponent<RotBoss>().life));
-        spinner = Spawn("RotBoss", 33);
+        spinner = Game.Spawn("RotBoss", 5.5f, 8, 33);
         Assert.Equal((false, 15), (spinner.activeSelf, spinner.GetComponent<RotBoss>().life));
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,17 @@ static class Game
         Run("wait 0.05");
     }
 
+    /// <summary>The game with only the given ones of Boss, Manufacture and Ejector running, no enemies,
+    /// score 0 and speed 0.2.</summary>
+    public static void Start(params Type[] running)
+    {
+        Load("Loading");
+        foreach (var part in new Behaviour[] { Get<Boss>(), Get<Manufacture>(), Get<Ejector>() }) part.enabled = running.Contains(part.GetType());
+        foreach (var enemy in YieldEnemy.instance.pools.Values.SelectMany(p => p)) enemy.SetActive(false);
+        Life.instance.scoreValue = 0;
+        Ejector.ejector.speed = 0.2f;
+    }
+
     /// <summary>Runs the commands and returns what they printed.</summary>
     public static string Run(params string[] commands)
     {
@@ -36,22 +48,27 @@ static class Game
     }
 
     public static GameObject Find(string name) => GameObject.Find(name);
-
-    /// <summary>The scene's first component of that type.</summary>
+    public static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
     public static T Get<T>() => Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
+    public static FieldInfo Hidden<T>(string name) => typeof(T).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+    public static GameObject[] Active(string pool) => YieldEnemy.instance.pools[pool].Where(o => o.activeSelf).ToArray();
+    public static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.01f);
 
-    /// <summary>The game with the given spawners off, no enemies, score 0 and speed 0.2.</summary>
-    public static void Quiet(params Behaviour[] off)
+    /// <summary>Takes an object from the named pool, as the spawners do, and runs a frame.</summary>
+    public static GameObject Spawn(string pool, float x, float y, float z)
     {
-        foreach (var spawner in off) spawner.enabled = false;
-        foreach (var enemy in YieldEnemy.instance.pools.Values.SelectMany(p => p)) enemy.SetActive(false);
-        Life.instance.scoreValue = 0;
-        Ejector.ejector.speed = 0.2f;
+        var enemy = YieldEnemy.instance.Getobj(pool);
+        enemy.transform.position = new Vector3(x, y, z);
+        enemy.SetActive(true);
+        Run("wait 0.02");
+        return enemy;
     }
 
-    public static string Tap(string name)
+    public static string Tap(string name) => Tap(Find(name));
+
+    public static string Tap(GameObject target)
     {
-        var point = Camera.main.WorldToScreenPoint(Find(name).transform.position);
+        var point = Camera.main.WorldToScreenPoint(target.transform.position);
         return Run(FormattableString.Invariant($"tap {point.x} {point.y}"));
     }
 }

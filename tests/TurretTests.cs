@@ -10,15 +10,13 @@ public class TurretTests
     [Fact]
     public void TurretFiresEverySpeedSecondsAtAPointAShotAndTurnsWithTheJoystick()
     {
-        Game.Load("Loading");
-        Game.Quiet(Game.Get<Boss>(), Game.Get<Manufacture>());
+        Game.Start(typeof(Ejector));
         Game.Run("wait 2.5");
         Assert.InRange(Life.instance.scoreValue, -13, -11);
-        Assert.Equal(Life.instance.scoreValue + "", Game.Find("Score").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(Life.instance.scoreValue + "", Game.Text("Score"));
         Assert.All(Flying(), v => Assert.Equal(-40, v.z, 3));
         Game.Run("drag 30 0");
-        Assert.Equal(new Vector2(1, 0), Rocker.rocker.v2);
-        Assert.Equal(1, Game.Find("Ejector").transform.forward.x, 3);
+        Assert.Equal((new Vector2(1, 0), 1f), (Rocker.rocker.v2, System.MathF.Round(Game.Find("Ejector").transform.forward.x, 3)));
         Game.Run("wait 2.5");
         Assert.All(Flying(), v => Assert.Equal(-40, v.x, 3));
         Game.Run("drag 300 0");
@@ -28,8 +26,7 @@ public class TurretTests
     [Fact]
     public void EachPointBelowZeroAddsAMillisecondToTheFiringWait()
     {
-        Game.Load("Loading");
-        Game.Quiet(Game.Get<Boss>(), Game.Get<Manufacture>());
+        Game.Start(typeof(Ejector));
         Life.instance.scoreValue = -500;
         Game.Run("wait 2.1");
         Assert.Equal(-503, Life.instance.scoreValue);
@@ -38,20 +35,16 @@ public class TurretTests
     [Fact]
     public void SpecialAttackCostsAHundredStopsFiringForFiveSecondsAndWearsBossesDown()
     {
-        Game.Load("Loading");
-        Game.Quiet(Game.Get<Boss>(), Game.Get<Manufacture>());
+        Game.Start(typeof(Ejector));
         var recruit = Game.Get<Ejector>().Recruit;
         Game.Run("press attack");
         int score = Life.instance.scoreValue;
-        Assert.True(recruit.activeSelf);
-        var boss = YieldEnemy.instance.Getobj("Boss");
-        boss.transform.position = new Vector3(5.5f, 8, 0);
-        boss.SetActive(true);
+        var boss = Game.Spawn("Boss", 5.5f, 8, 0);
         Game.Run("wait 0.5", "press attack");
+        Assert.Equal((true, score), (recruit.activeSelf, Life.instance.scoreValue));
         Assert.InRange(boss.GetComponent<Boss_move>().number, 25, 35);
         Game.Run("wait 0.6");
-        Assert.False(boss.activeSelf);
-        Assert.Contains(YieldEnemy.instance.pools["Boom"], b => b.activeSelf);
+        Assert.Equal((false, 1), (boss.activeSelf, Game.Active("Boom").Length));
         Game.Run("wait 3.8");
         Assert.Equal(score, Life.instance.scoreValue);
         Game.Run("wait 0.3");
