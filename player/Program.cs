@@ -66,7 +66,7 @@ public static class Program
         if (Engine.quit) Console.WriteLine("quit");
     }
 
-    public static string Status()
+    static string Status()
     {
         var texts = Engine.objects.Where(o => o.activeInHierarchy && o.GetComponent<Text>() != null).Select(o => $" {o.name}={o.GetComponent<Text>().text}");
         var status = $"[{Engine.scene}] time={Time.time:0.00} timeScale={Time.timeScale} volume={AudioListener.volume}{string.Concat(texts)}";
