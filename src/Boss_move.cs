@@ -13,7 +13,7 @@ public class Boss_move : MonoBehaviour {
     {
 
         // Scaled by deltaTime, so the move rate does not depend on frame rate.
-        transform.Translate(transform.forward * Time.deltaTime * 2);
+        transform.Translate(Vector3.forward * Time.deltaTime * 2);
 
     }
     void OnCollisionEnter(Collision collision)

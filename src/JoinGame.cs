@@ -20,9 +20,8 @@ public class JoinGame : MonoBehaviour
 	void Update () {
 		
 		transform.LookAt(currentGame.transform);
-		// Multiplying by deltaTime makes speed depend on frame rate: at 60 fps it is about 58
-		// units per second.
-		rb.velocity=transform.forward*Time.deltaTime*3500;
+		// About 58 units per second.
+		rb.velocity=transform.forward*3500/60f;
 	}
 	void OnCollisionEnter(Collision collision)
 	{

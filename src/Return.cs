@@ -7,8 +7,7 @@ public class Return : MonoBehaviour {
 	Transform[] gameT;
 	void Start () {
 		int a = 0;
-		// Holds at most ten children; more would overflow the array.
-		game = new GameObject[10];
+		game = new GameObject[transform.childCount];
 		foreach (Transform xx in transform)
 		{
 			game[a] = xx.gameObject;
@@ -31,8 +30,7 @@ public class Return : MonoBehaviour {
 		}
 		if (switch_g)
 		{
-			// Hides the parent of the second child, so at least two children are needed.
-			game[1].transform.parent.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 }

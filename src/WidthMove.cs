@@ -22,7 +22,7 @@ public class WidthMove : MonoBehaviour
         if(Trans== "Move")
         {
             // Speed creeps up with play time, e.g. at 2000 s it gains 0.1.
-            transform.Translate(transform.forward * Time.deltaTime*(speed+Time.time/20000f));
+            transform.Translate(Vector3.forward * Time.deltaTime*(speed+Time.time/20000f));
             if (rot)
             {
                 transform.localRotation = Quaternion.Euler(25, 0, 0);
@@ -59,7 +59,7 @@ public class WidthMove : MonoBehaviour
         {
             // Any unmatched trans value slides the object along its left side, or its right when
             // speed is negative.
-            transform.Translate(transform.right * Time.deltaTime * -speed);
+            transform.Translate(Vector3.right * Time.deltaTime * -speed);
         }
     }
 }

@@ -79,11 +79,11 @@ public class YieldEnemy : MonoBehaviour
                 }
                 if (!design[i].lock_)
                 {
-                    // Parents to the first pooled object's parent, so an empty pool (size zero or
-                    // null prefab) throws here.
+                    // Parents to the group that CreatePools made, so an empty group grows too; a null
+                    // prefab throws here.
                     GameObject g = Instantiate(design[i].precast);
                     //添加后父父类依附到对象池起始对象对象上
-                    g.transform.SetParent(pools[design[i].name][0].transform.parent, false);
+                    g.transform.SetParent(transform.Find(design[i].name), false);
                     pools[design[i].name].Add(g);
                     return g;
                 }

@@ -26,6 +26,25 @@ public class WaveTests
     }
 
     [Fact]
+    public void ATiltedGroupMovesAlongItsFacingAndHidesOnceItsOnlyCubeIsGone()
+    {
+        Game.Start();
+        var group = new GameObject("Group");
+        var move = group.AddComponent<WidthMove>();
+        (move.trans, move.speed) = ("Move", 3);
+        group.AddComponent<Return>();
+        var cube = new GameObject("cube");
+        cube.transform.SetParent(group.transform, false);
+        Game.Run("wait 0.05");
+        var from = group.transform.position;
+        Game.Run("wait 1");
+        Game.Near(group.transform.forward, (group.transform.position - from).normalized);
+        cube.SetActive(false);
+        Game.Run("wait 0.05");
+        Assert.False(group.activeSelf);
+    }
+
+    [Fact]
     public void KnockedOutCubesScoreAndQuickenFiringWhileEscapedOnesCostAndSlowIt()
     {
         Game.Start(typeof(Manufacture));
@@ -66,5 +85,11 @@ public class WaveTests
         Assert.InRange(handed, 1, 5);
         bullets.lockPoolSize = false;
         Assert.NotNull(bullets.GetPooledObject());
+        var empty = new GameObject("Pools").AddComponent<YieldEnemy>();
+        empty.design.Add(new YieldEnemy.Son { name = "Spark", precast = new GameObject("Spark"), size = 0 });
+        Game.Run("wait 0.02");
+        var spark = empty.Getobj("Spark");
+        Assert.Equal(("Spark", "Pools"), (spark.transform.parent.gameObject.name, spark.transform.parent.parent.gameObject.name));
+        Assert.Same(spark, empty.pools["Spark"].Single());
     }
 }

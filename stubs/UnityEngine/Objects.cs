@@ -121,7 +121,9 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
+        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         /// <summary>Moves along the object's own axes.</summary>
