@@ -12,7 +12,6 @@ public class Interface : MonoBehaviour {
 	public GameObject AboutUs;//关于我们
 	private Ray mouse;
 	private RaycastHit hit;
-	private float time;
 	public Text Score_Max;
 	public Text Score_Min;
 	public GameObject aboutUs;

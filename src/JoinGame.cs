@@ -25,18 +25,18 @@ public class JoinGame : MonoBehaviour
 	}
 	void OnCollisionEnter(Collision collision)
 	{
-		if(collision.gameObject.name==("camera"))
+		if(collision.gameObject.name=="camera")
 		{
 			 SceneManager.LoadScene("Loading");
 		}
 		// Route: set, then exit after the first AboutUs hit, then the camera after Exit. Hitting
 		// "camera" loads Loading. count stops AboutUs redirecting twice.
-		if(collision.gameObject.name==("AboutUs")&&count==0)
+		if(collision.gameObject.name=="AboutUs"&&count==0)
 		{
 			currentGame=exit;
 			count++;
 		}
-		if(collision.gameObject.name==("Exit"))
+		if(collision.gameObject.name=="Exit")
 		{
 			currentGame=camear;
 			transform.localScale=new Vector3(10,10,10);

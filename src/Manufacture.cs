@@ -5,7 +5,6 @@ public class Manufacture : MonoBehaviour {
     private float time;
     private Vector3[] position_x;
     private Quaternion[] rotation_x;
-    private Vector3 return_move;
     //创建速度
     private float currentTime;
     byte[] color_s;
@@ -13,7 +12,6 @@ public class Manufacture : MonoBehaviour {
     void Start()
     {
         color_s = new byte[3];
-        return_move = new Vector3(0, 0, 0);
         // Fixed at 10 slots. position needs at most 10 children, and the pooled Cube no more
         // children than position.
         position_x = new Vector3[10];
@@ -53,9 +51,9 @@ public class Manufacture : MonoBehaviour {
         // formation.
         foreach (Transform child in instances.transform)
         {
-            child.GetComponent<Rigidbody>().velocity = return_move;
-            child.transform.localPosition = position_x[i];
-            child.transform.localRotation = rotation_x[i++];
+            child.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            child.localPosition = position_x[i];
+            child.localRotation = rotation_x[i++];
             child.gameObject.SetActive(true);
             child.GetComponent<Renderer>().material.color = color;
         }

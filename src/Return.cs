@@ -4,7 +4,6 @@ public class Return : MonoBehaviour {
 
 	GameObject[] game;
 	bool switch_g=true;
-	Transform[] gameT;
 	void Start () {
 		int a = 0;
 		game = new GameObject[transform.childCount];

@@ -49,11 +49,11 @@ public class WidthMove : MonoBehaviour
        else if (Trans == "defense")
         {
             // Spins 1000 degrees per second regardless of speed.
-            rb.rotation = Quaternion.Euler(000, Time.time * 1000, 000);
+            rb.rotation = Quaternion.Euler(0, Time.time * 1000, 0);
         }
         else if (Trans == "Camera")
         {
-            transform.localRotation = Quaternion.Euler(speed * Time.time, 90, 00);
+            transform.localRotation = Quaternion.Euler(speed * Time.time, 90, 0);
         }
         else 
         {

@@ -34,7 +34,7 @@ public class YieldEnemy : MonoBehaviour
         for (int i = 0; i < design.Count; ++i)
         {//条件i<设计的数量
             temp = new GameObject(design[i].name);
-            temp.gameObject.transform.SetParent(transform, false);
+            temp.transform.SetParent(transform, false);
             List<GameObject> sons = new List<GameObject>();
             ////根据额计算机实力容器列表，把他加在容器下面，把函数容器移进sons里
             for (int j = 0; j < design[i].size; ++j)
