@@ -90,13 +90,13 @@ public class Boss : MonoBehaviour {
     /// <summary>
     /// Pulls the named appear effect from the pool and places it at the boss.
     /// </summary>
-    private void Boss_Appear(GameObject Boss,string name)
+    private void Boss_Appear(GameObject boss,string name)
     {
-        GameObject q_1 = YieldEnemy.instance.Getobj(name);
-        if (q_1 != null)
+        GameObject appear = YieldEnemy.instance.Getobj(name);
+        if (appear != null)
         {
-            q_1.transform.position = Boss.transform.position;
-            q_1.SetActive(true);
+            appear.transform.position = boss.transform.position;
+            appear.SetActive(true);
         }
     }
 }

@@ -48,13 +48,13 @@ public class Ejector : MonoBehaviour {
 			// The cost is taken even when the score goes negative.
 			Life.instance.scoreValue-=100;     
 			Recruit.SetActive(true);
-			StartCoroutine (R());
+			StartCoroutine (EndBigRecruit());
 		}
 	}
 	/// <summary>
 	/// Ends the special attack after five seconds and allows another.
 	/// </summary>
-	IEnumerator R(){
+	IEnumerator EndBigRecruit(){
 		yield return new WaitForSeconds (5);
 		Recruit.SetActive(false);
 		big_Recruit=false;

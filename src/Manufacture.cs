@@ -45,11 +45,11 @@ public class Manufacture : MonoBehaviour {
         color_s[2] = (byte)Random.Range(0, 255);
         color = new Color32(color_s[0], color_s[1], color_s[2], 255);
 
-        GameObject instances = YieldEnemy.instance.Getobj("Cube");
+        GameObject group = YieldEnemy.instance.Getobj("Cube");
         int i = 0;
         // Each child is reset to zero velocity and its original slot, so a reused group starts in
         // formation.
-        foreach (Transform child in instances.transform)
+        foreach (Transform child in group.transform)
         {
             child.GetComponent<Rigidbody>().velocity = Vector3.zero;
             child.localPosition = position_x[i];
@@ -57,8 +57,8 @@ public class Manufacture : MonoBehaviour {
             child.gameObject.SetActive(true);
             child.GetComponent<Renderer>().material.color = color;
         }
-        instances.SetActive(true);
-        instances.transform.position = position.transform.position;
+        group.SetActive(true);
+        group.transform.position = position.transform.position;
 
 
     }

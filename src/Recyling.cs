@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Recyling : MonoBehaviour {
 	float timeNew;
-	bool a=true;
+	bool restart=true;
 	public float time;
-	Move m;
+	Move move;
 
 	void Start () {
-		m=gameObject.GetComponent<Move>();
+		move=gameObject.GetComponent<Move>();
 	}
 
 	void Update () {
@@ -15,18 +15,18 @@ public class Recyling : MonoBehaviour {
 	}
 	public void TimeRecyling(float time)
 	{
-		if (a)
+		if (restart)
 		{
 			// The first frame after each enable records the start time, so the countdown restarts
 			// on reuse.
 			timeNew = Time.time;
-			a = false;
+			restart = false;
 		}
 		if (Time.time - timeNew >= time)
 		{
-			a = true;
-			if (m != null)
-				m.switch_k = true;
+			restart = true;
+			if (move != null)
+				move.switch_k = true;
 			gameObject.SetActive(false);
 		}
 	}

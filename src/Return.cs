@@ -7,9 +7,9 @@ public class Return : MonoBehaviour {
 	void Start () {
 		int a = 0;
 		game = new GameObject[transform.childCount];
-		foreach (Transform xx in transform)
+		foreach (Transform child in transform)
 		{
-			game[a] = xx.gameObject;
+			game[a] = child.gameObject;
 			a++;
 		}
 	}

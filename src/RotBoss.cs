@@ -38,7 +38,7 @@ public class RotBoss : MonoBehaviour {
         // Each frame with de false starts another 10-second timer that deactivates the parent.
         if(!de)
         {
-            StartCoroutine(Open(10f));
+            StartCoroutine(CloseParent(10f));
         }
     }
 
@@ -50,10 +50,10 @@ public class RotBoss : MonoBehaviour {
             // With life 15 and post-decrement, the 17th hit destroys it.
             if (life-- < 0)
             {
-                GameObject q_1 = YieldEnemy.instance.Getobj("RotBoss_Boom");
-                if (q_1 != null)
+                GameObject boom = YieldEnemy.instance.Getobj("RotBoss_Boom");
+                if (boom != null)
                 {
-                    q_1.transform.position = transform.position;
+                    boom.transform.position = transform.position;
                     // The count only rises when an explosion object was available from the pool.
                     count++;
                     if(Score==null)
@@ -64,7 +64,7 @@ public class RotBoss : MonoBehaviour {
                     {
                         Score.text= count+"";
                     }
-                    q_1.SetActive(true);
+                    boom.SetActive(true);
                 }
                 // Reset before pooling; Life and Del also reset life to 15.
                 life = 15;
@@ -101,7 +101,7 @@ public class RotBoss : MonoBehaviour {
 
     }
     //定时
-    private IEnumerator Open(float seconds)
+    private IEnumerator CloseParent(float seconds)
     {
         yield return new WaitForSeconds(seconds);
         // Deactivates the parent, not this object.

@@ -15,9 +15,9 @@ public class WidthMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Class(trans);
+        Animate(trans);
     }
-    void Class(string Trans)
+    void Animate(string Trans)
     {
         if(Trans== "Move")
         {

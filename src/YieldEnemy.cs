@@ -61,11 +61,11 @@ public class YieldEnemy : MonoBehaviour
     /// Returns null for an unknown name; a new object comes back from Instantiate in the prefab's
     /// active state.
     /// </summary>
-    public GameObject Getobj(string p)
+    public GameObject Getobj(string poolName)
     {//通过求取类别求得对象
         for (int i = 0; i < design.Count; ++i)
         {
-            if (p.Equals(design[i].name))
+            if (poolName.Equals(design[i].name))
             {//条件p类型设计的属性名称列表相等
                 for (int j = 0; j < pools[design[i].name].Count; ++j)
                 {//条件j小于些容器内名称列表的数量
