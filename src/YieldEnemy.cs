@@ -66,7 +66,7 @@ public class YieldEnemy : MonoBehaviour
         for (int i = 0; i < design.Count; ++i)
         {
             if (poolName.Equals(design[i].name))
-            {//条件p类型设计的属性名称列表相等
+            {//条件poolName类型设计的属性名称列表相等
                 for (int j = 0; j < pools[design[i].name].Count; ++j)
                 {//条件j小于些容器内名称列表的数量
                     // An object counts as free only while inactive; callers must activate it and
